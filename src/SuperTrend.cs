@@ -42,14 +42,13 @@ namespace SuperTrend
             if(this.HistoryDataSeries.Count < this.AtrPeriod)
                 return;
 
-            if (args != TickStatus.Historical)
+            if (args != TickStatus.Tick)
             {
                 // The previous upper band goes into _prevUP and the previous lower band into
                 // _prevDown; the trend tests below compare against these.
                 _prevUP = _down;
                 _prevDown = _up;
                 _prevTrend = _currTrend;
-                return;
             }
            
             if (args != TickStatus.Tick)
