@@ -5,8 +5,8 @@ namespace SuperTrend
 
     public partial class SuperTrend
     {
-        private BuildInIndicator _ATR;
-        private double _up, _down, _prevUP, _prevDown;
+        private BuildInIndicator _atr;
+        private double _up, _down, _prevDown, _prevUp;
         private int _currTrend, _prevTrend;
 
         public int AtrPeriod { get; set; }

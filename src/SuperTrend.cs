@@ -32,7 +32,7 @@ namespace SuperTrend
 
         public override void Init()
         {
-            _ATR = this.IndicatorsManager.BuildIn.ATR(this.HistoryDataSeries, this.AtrPeriod);
+            _atr = this.IndicatorsManager.BuildIn.ATR(this.HistoryDataSeries, this.AtrPeriod);
         }
 
         public override void Update(TickStatus args)
@@ -44,10 +44,10 @@ namespace SuperTrend
 
             if (args != TickStatus.Tick)
             {
-                // The previous upper band goes into _prevUP and the previous lower band into
-                // _prevDown; the trend tests below compare against these.
-                _prevUP = _down;
-                _prevDown = _up;
+                // The previous upper band goes into _prevDown and the previous lower band into
+                // _prevUp; the trend tests below compare against these.
+                _prevDown = _down;
+                _prevUp = _up;
                 _prevTrend = _currTrend;
             }
            
@@ -56,21 +56,21 @@ namespace SuperTrend
                 var hl2 = (this.HistoryDataSeries.GetValue(PriceType.High, 0) + this.HistoryDataSeries.GetValue(PriceType.Low, 0)) / 2;
                 // Here _down is the upper band and _up the lower one. With midpoint 100, Digit 3
                 // and ATR 2, they are 106 and 94.
-                _down = hl2 + this.Digit * _ATR.GetValue(0);
-                _up = hl2 - this.Digit * _ATR.GetValue(0);
+                _down = hl2 + this.Digit * _atr.GetValue(0);
+                _up = hl2 - this.Digit * _atr.GetValue(0);
                 // A close above the previous upper band turns the trend up, and one below the
                 // previous lower band turns it down. Otherwise the trend carries over.
-                if (this.HistoryDataSeries.GetValue(PriceType.Close, 0) > _prevUP)
+                if (this.HistoryDataSeries.GetValue(PriceType.Close, 0) > _prevDown)
                     _currTrend = 1;
-                else if (this.HistoryDataSeries.GetValue(PriceType.Close, 0) < _prevDown)
+                else if (this.HistoryDataSeries.GetValue(PriceType.Close, 0) < _prevUp)
                     _currTrend = -1;
                 else _currTrend = _prevTrend;
                 // Unless the trend has just flipped up, the lower band never drops below its
                 // previous value.
-                if (_currTrend > 0 && _up < _prevDown && _currTrend <= _prevTrend) _up = _prevDown;
+                if (_currTrend > 0 && _up < _prevUp && _currTrend <= _prevTrend) _up = _prevUp;
                 // Likewise, unless the trend has just flipped down, the upper band never rises
                 // above its previous value.
-                if (_currTrend < 0 && _down > _prevUP && _currTrend >= _prevTrend) _down = _prevUP;
+                if (_currTrend < 0 && _down > _prevDown && _currTrend >= _prevTrend) _down = _prevDown;
                 if (_currTrend == 1)
                     this.Lines["Supertrend"].SetValue(_up);
                 else
